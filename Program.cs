@@ -1,7 +1,8 @@
-// The example plays Unity's part: it builds the scene, then takes the player's actions from standard input.
+// Plays Unity's part: builds the scene and takes the player's actions from standard input.
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 var scene = new Scene().Start();
@@ -24,10 +25,11 @@ for (string line; (line = Console.ReadLine()) != null;)
 		_ => null
 	};
 	action?.Invoke();
+	Advertisement.Close();
 	Console.WriteLine(action == null ? "unknown action: " + line : scene.State());
 }
 
-// The scene objects, wired as the Unity editor would wire them.
+// The scene, wired as in the Unity editor.
 public class Scene
 {
 	public readonly MenuController Menu = Add<MenuController>("Menu");
@@ -68,7 +70,6 @@ public class Scene
 		return this;
 	}
 
-	// Fixed frames, none while time stands.
 	public void Run(int frames)
 	{
 		for (int i = 0; i < frames && Time.timeScale != 0; i++)

@@ -1,4 +1,4 @@
-// Stand-in for Unity Ads, an ad service that is not rebuilt: no ad network is reached.
+// Stand-in for Unity Ads: no ad network is reached.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -14,6 +14,10 @@ namespace UnityEngine.Advertisements
 
 		public static bool IsReady(string zone) => ready;
 
-		public static void Show(string zone, ShowOptions options = null) { Debug.Log("Advertisement.Show: " + zone); options?.resultCallback(result); }
+		static Action<ShowResult> playing;
+
+		// An ad plays until Close, which runs its callback.
+		public static void Show(string zone, ShowOptions options = null) { Debug.Log("Advertisement.Show: " + zone); playing = options?.resultCallback; }
+		public static void Close() { playing?.Invoke(result); playing = null; }
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Yandex AppMetrica, whose reports go to its servers: events are logged instead.
+// Stand-in for Yandex AppMetrica: events are logged, not sent.
 using System.Collections;
 using UnityEngine;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine, which does not run here: only what the scripts call. No scene is loaded or drawn.
+// Stand-in for the Unity engine: only what the scripts call; no scene is loaded or drawn.
 global using Vector3 = System.Numerics.Vector3;
 using System;
 using System.Collections.Generic;
@@ -33,7 +33,7 @@ namespace UnityEngine
 		public T GetComponent<T>() => components.OfType<T>().FirstOrDefault();
 		public T[] GetComponentsInChildren<T>() => components.OfType<T>().Concat(transform.children.SelectMany(child => child.gameObject.GetComponentsInChildren<T>())).ToArray();
 
-		// Calls each script's method of that name, private ones too; an exception is logged and play goes on.
+		// Calls each script's method of that name; an exception is logged and play goes on.
 		public void SendMessage(string methodName)
 		{
 			foreach (var component in components.ToArray())
@@ -82,8 +82,7 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static string loadedLevelName;
-		public static void LoadLevel(string name) { loadedLevelName = name; Debug.Log("LoadLevel: " + name); }
+		public static void LoadLevel(string name) => Debug.Log("LoadLevel: " + name);
 		public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
 	}
 

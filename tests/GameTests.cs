@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
-// The engine's state is static: xunit runs one class's tests one at a time, and each sets it here.
+// The engine's state is static: one class's tests run one at a time, each setting it here.
 public class GameTests
 {
 	const string Interstitial = "AppMetrica event: UnityAdsShow\nAdvertisement.Show: defaultZone\n";
@@ -14,9 +14,7 @@ public class GameTests
 	public GameTests()
 	{
 		Console.SetOut(output);
-		Time.time = 0;
 		Time.timeScale = 1;
-		Application.loadedLevelName = null;
 		Advertisement.ready = true;
 		Advertisement.result = ShowResult.Finished;
 		scene.Start();
@@ -26,7 +24,7 @@ public class GameTests
 	public void PlayLoadsTheGame()
 	{
 		scene.Menu.Game();
-		Assert.Equal("game", Application.loadedLevelName);
+		Assert.Equal("LoadLevel: game\n", output.ToString());
 	}
 
 	[Fact]
@@ -48,6 +46,8 @@ public class GameTests
 		Assert.Equal(new[] { 4, 3 }, train.currentWaypoints);
 		Assert.All(train.trainparts, (part, i) => Assert.InRange(part.transform.position.Z, 4 * train.currentWaypoints[i] - 4, 4 * train.currentWaypoints[i]));
 		Assert.True(train.currentSpeed > 1 && train.GetComponent<AudioSource>().enabled);
+		scene.Run(1000);
+		Assert.Equal(11, train.currentWaypoints[0]);
 	}
 
 	[Fact]
@@ -80,8 +80,7 @@ public class GameTests
 	{
 		Time.timeScale = 0;
 		scene.Game.Menu();
-		Assert.True(Time.timeScale == 1 && Application.loadedLevelName == "Menu");
-		Assert.EndsWith(Interstitial, output.ToString());
+		Assert.Equal((1, "LoadLevel: Menu\n" + Interstitial), (Time.timeScale, output.ToString()));
 	}
 
 	[Fact]
@@ -89,14 +88,15 @@ public class GameTests
 	{
 		Time.timeScale = 0;
 		scene.Game.Replay();
-		Assert.True(Time.timeScale == 1 && Application.loadedLevelName == "Game");
+		Assert.Equal((1, "LoadLevel: Game\n"), (Time.timeScale, output.ToString()));
 	}
 
 	[Fact]
 	public void AWatchedVideoPausesTheGame()
 	{
 		scene.Game.ShowRVideo();
-		Assert.StartsWith("Advertisement.Show: rewardedVideoZone", output.ToString());
+		Advertisement.Close();
+		Assert.StartsWith("Advertisement.Show: rewardedVideoZone\nRewardedVideo is show:True", output.ToString());
 		Assert.Equal(0, Time.timeScale);
 	}
 
@@ -134,6 +134,7 @@ public class GameTests
 		Advertisement.ready = true;
 		Advertisement.result = ShowResult.Skipped;
 		game.ShowRVideo();
+		Advertisement.Close();
 		Assert.Equal(1, Time.timeScale);
 	}
 }

@@ -30,10 +30,11 @@ public class GameController : MonoBehaviour {
 
 	public void ShowRVideo()
 	{
-		bool result = AdHelper.PlayUnityVideoAd();
+		AdHelper.PlayUnityVideoAd((result) => {
 		Debug.Log("RewardedVideo is show:"+result);
 
 		if(result) Pause();
+		});
 
 	}
 

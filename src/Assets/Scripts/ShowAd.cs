@@ -15,7 +15,7 @@ public class ShowAd : MonoBehaviour {
 		}
 	}
 
-    public bool PlayUnityVideoAd()
+    public void PlayUnityVideoAd(System.Action<bool> onResult)
 	{
 		if (Advertisement.IsReady("rewardedVideoZone"))
 		{
@@ -27,9 +27,9 @@ public class ShowAd : MonoBehaviour {
 		          case ShowResult.Skipped:resultBool = false; break;
 		          case ShowResult.Failed:resultBool = false; break;
 		      }
+		      onResult(resultBool);
 		  }});
-			return resultBool;
 		}
-		else return false;
+		else onResult(false);
 	}
 }

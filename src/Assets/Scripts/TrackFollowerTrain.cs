@@ -146,7 +146,7 @@ public class TrackFollowerTrain : MonoBehaviour {
 				if(currentWaypoint>=0 && currentWaypoint<waypoints.Count)
 				newpos = Vector3.MoveTowards(tpartTF.position, curpos, delta*Time.deltaTime);
 
-			else return currentWaypoint;
+			else return System.Math.Min(currentWaypoint, waypoints.Count-1);
 
       }
 			tpartTF.position = newpos;
