@@ -123,9 +123,9 @@ public class TrackFollowerTrain : MonoBehaviour {
         return waypoints;
     }
 
-    private int MoveTransformTowardsWaypoint(Transform tpartTF, int currentWaypoint) {
+    private int MoveTransformTowardsWaypoint(Transform part, int currentWaypoint) {
 
-			Vector3 curpos = waypoints[currentWaypoint].position;
+			Vector3 target = waypoints[currentWaypoint].position;
 
 			currentSpeed += startCurve.Evaluate((Time.time-startTime) / 10) * acc;
 			if(currentSpeed<=0.0){
@@ -136,38 +136,38 @@ public class TrackFollowerTrain : MonoBehaviour {
 
 		  float delta =  currentSpeed*Time.smoothDeltaTime;
 
-			Vector3 newpos = Vector3.MoveTowards(tpartTF.position, curpos, delta);
+			Vector3 newpos = Vector3.MoveTowards(part.position, target, delta);
 
-      float deltadelta = Vector3.Distance(tpartTF.position, newpos);
+      float moved = Vector3.Distance(part.position, newpos);
 
 
-				if((delta-deltadelta)>0.001){
+				if((delta-moved)>0.001){
 				currentWaypoint += direction;
 				if(currentWaypoint>=0 && currentWaypoint<waypoints.Count)
-				newpos = Vector3.MoveTowards(tpartTF.position, curpos, delta*Time.deltaTime);
+				newpos = Vector3.MoveTowards(part.position, target, delta*Time.deltaTime);
 
 			else return System.Math.Min(currentWaypoint, waypoints.Count-1);
 
       }
-			tpartTF.position = newpos;
+			part.position = newpos;
 
 
 			Quaternion rotation = Quaternion.Euler(Vector3.zero);
-			if (curpos-newpos!=new Vector3 (0,0,0)){
+			if (target-newpos!=new Vector3 (0,0,0)){
 
-  	  	rotation = Quaternion.LookRotation(curpos-newpos);
+  	  	rotation = Quaternion.LookRotation(target-newpos);
 
       }
 
-			Vector3 moveDirection = (curpos-newpos).normalized;
+			Vector3 moveDirection = (target-newpos).normalized;
 
-			float atarg = Vector3.Angle(waypoints[currentWaypoint].transform.forward,moveDirection);
+			float angle = Vector3.Angle(waypoints[currentWaypoint].transform.forward,moveDirection);
 			float debug = 0.001f;
 
-			if(debug<atarg)
+			if(debug<angle)
 			{
 				if(currentSpeed>0.01f)
-	      tpartTF.rotation = Quaternion.Slerp(tpartTF.rotation, rotation, currentSpeed*Time.deltaTime);
+	      part.rotation = Quaternion.Slerp(part.rotation, rotation, currentSpeed*Time.deltaTime);
 			}
 			return currentWaypoint;
     }
