@@ -115,8 +115,7 @@ public class TrackFollowerTrain : MonoBehaviour {
         foreach (Transform point in wayPointArray) {
             if (point != wayPointContainer.transform) {
                 waypoints.Add(point);
-                Vector3 translation = new Vector3(0.375f,0,0);
-                point.Translate(translation, Space.Self);
+                point.Translate(new Vector3(0.375f,0,0), Space.Self);
             }
         }
         waypoints = (from go in waypoints orderby go.name select go).ToList();
@@ -152,8 +151,8 @@ public class TrackFollowerTrain : MonoBehaviour {
 			part.position = newpos;
 
 
-			Quaternion rotation = Quaternion.Euler(Vector3.zero);
-			if (target-newpos!=new Vector3 (0,0,0)){
+			Quaternion rotation = Quaternion.identity;
+			if (target-newpos!=Vector3.zero){
 
   	  	rotation = Quaternion.LookRotation(target-newpos);
 
@@ -162,9 +161,8 @@ public class TrackFollowerTrain : MonoBehaviour {
 			Vector3 moveDirection = (target-newpos).normalized;
 
 			float angle = Vector3.Angle(waypoints[currentWaypoint].transform.forward,moveDirection);
-			float debug = 0.001f;
 
-			if(debug<angle)
+			if(angle>0.001f)
 			{
 				if(currentSpeed>0.01f)
 	      part.rotation = Quaternion.Slerp(part.rotation, rotation, currentSpeed*Time.deltaTime);
