@@ -30,10 +30,10 @@ public class GameController : MonoBehaviour {
 
 	public void ShowRVideo()
 	{
-		AdHelper.PlayUnityVideoAd((result) => {
-		Debug.Log("RewardedVideo is show:"+result);
+		AdHelper.PlayUnityVideoAd(result => {
+			Debug.Log("RewardedVideo is show:"+result);
 
-		if(result) Pause();
+			if(result) Pause();
 		});
 
 	}
