@@ -118,7 +118,7 @@ public class TrackFollowerTrain : MonoBehaviour {
                 point.Translate(new Vector3(0.375f,0,0), Space.Self);
             }
         }
-        waypoints = (from go in waypoints orderby go.name select go).ToList();
+        waypoints = (from point in waypoints orderby point.name select point).ToList();
         return waypoints;
     }
 
