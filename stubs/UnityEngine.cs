@@ -72,7 +72,6 @@ namespace UnityEngine
 	public record struct Quaternion(Numerics.Quaternion value)
 	{
 		public static Quaternion identity => new(Numerics.Quaternion.Identity);
-		public static Quaternion Euler(Vector3 euler) => new(Numerics.Quaternion.CreateFromYawPitchRoll(float.DegreesToRadians(euler.Y), float.DegreesToRadians(euler.X), float.DegreesToRadians(euler.Z)));
 		public static Quaternion LookRotation(Vector3 forward) => new(Numerics.Quaternion.CreateFromRotationMatrix(Numerics.Matrix4x4.CreateWorld(Vector3.Zero, -forward, Vector3.UnitY)));
 		public static Quaternion Slerp(Quaternion a, Quaternion b, float t) => new(Numerics.Quaternion.Slerp(a.value, b.value, Math.Clamp(t, 0f, 1f)));
 		public static Vector3 operator *(Quaternion rotation, Vector3 point) => Vector3.Transform(point, rotation.value);

@@ -103,7 +103,7 @@ public class GameTests
 	[Fact]
 	public void StartTakesTheWaypointsInNameOrderEachMovedAlongItsOwnX()
 	{
-		var point = new GameObject("Waypoint00a") { transform = { position = new(0, 0, 30), rotation = Quaternion.Euler(new(0, 90, 0)) } };
+		var point = new GameObject("Waypoint00a") { transform = { position = new(0, 0, 30), rotation = Quaternion.LookRotation(new(1, 0, 0)) } };
 		var scene = new Scene();
 		point.transform.SetParent(scene.Track.transform);
 		var train = scene.Start().Train;
