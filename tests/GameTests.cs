@@ -14,6 +14,7 @@ public class GameTests
 	public GameTests()
 	{
 		Console.SetOut(output);
+		Time.time = 0;
 		Time.timeScale = 1;
 		Advertisement.ready = true;
 		Advertisement.result = ShowResult.Finished;
